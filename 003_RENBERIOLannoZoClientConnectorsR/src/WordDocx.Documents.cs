@@ -21,7 +21,7 @@ using x15 = DocumentFormat.OpenXml.Office2013.Excel;
 
 namespace RENBERIO.LannoZo.Client.Connectors.RegCard
 {
-    public partial class WordDocx
+    public partial class WordDocx_2
     {
         /// <summary>
         /// Fills the given theme part with a complete DrawingML theme: a colour scheme, major and

@@ -1,11 +1,10 @@
 using System;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
+using Unity.Lifetime;
 using NLog;
 using RENBERIO.LannoZo.Core;
 using Prism.Events;
-using Prism.Modularity;
-using Prism.Regions;
 using Prism.Unity;
 
 namespace RENBERIO.LannoZo.Core
@@ -106,9 +105,9 @@ namespace RENBERIO.LannoZo.Core
             // Marking these as framework exceptions lets the root cause beneath them be reported
             // instead of the wrapper.
             ExceptionExtensions.RegisterFrameworkExceptionType(
-                typeof(Microsoft.Practices.ServiceLocation.ActivationException));
+                typeof(CommonServiceLocator.ActivationException));
             ExceptionExtensions.RegisterFrameworkExceptionType(
-                typeof(Microsoft.Practices.Unity.ResolutionFailedException));
+                typeof(Unity.ResolutionFailedException));
         }
 
         #endregion

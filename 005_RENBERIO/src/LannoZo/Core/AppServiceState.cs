@@ -1,0 +1,16 @@
+namespace RENBERIO.LannoZo.Core
+{
+    /// <summary>
+    /// Состояние фонового сервиса
+    /// </summary>
+    public enum AppServiceState
+    {
+        Stopped,
+        Running,
+        Run,
+        Stopping,
+        Pausing,
+        Pause,
+        Resuming
+    }
+}

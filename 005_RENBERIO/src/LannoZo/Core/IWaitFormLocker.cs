@@ -1,0 +1,9 @@
+namespace RENBERIO.LannoZo.Core
+{
+    public interface IWaitFormLocker
+    {
+        bool IsCanceled { get; set; }
+
+        bool ButtonVisible { get; set; }
+    }
+}
