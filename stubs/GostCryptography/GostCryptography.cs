@@ -82,6 +82,13 @@ namespace GostCryptography.Base
             _hash.TransformFinalBlock(new byte[0], 0, 0);
             return _hash.Hash;
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                _hash.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
 
