@@ -19,15 +19,18 @@ public class ConnectorTests
 {
     // ConnectorControler loads B2N_UniversalConnector.dll beside the running program, so its jobs
     // run through the example.
-    private static string Example(params string[] args)
+    private static string Example(params string[] args) => Output(Start("mono", "Example.exe " + string.Join(" ", args.Select(a => "\"" + a + "\""))));
+
+    private static ProcessStartInfo Start(string program, string arguments) => new ProcessStartInfo(program, arguments)
     {
-        var info = new ProcessStartInfo("mono", "Example.exe " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
-        {
-            WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            StandardOutputEncoding = System.Text.Encoding.UTF8
-        };
+        WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+        UseShellExecute = false,
+        RedirectStandardOutput = true,
+        StandardOutputEncoding = System.Text.Encoding.UTF8
+    };
+
+    private static string Output(ProcessStartInfo info)
+    {
         using (var process = Process.Start(info))
         {
             var output = process.StandardOutput.ReadToEnd();
@@ -140,5 +143,20 @@ public class ConnectorTests
             Assert.NotNull(main.DocumentSettingsPart.Settings);
         }
         File.Delete(path);
+
+        // A card from an earlier run that can't be deleted (made immutable here, as a card held
+        // open in Word is on Windows) gets the error box, not the box of a card just created.
+        var home = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Guid.NewGuid().ToString())).FullName;
+        var stale = Path.Combine(home, Names.regCardFileName(Names.ConnectorTraceble));
+        File.WriteAllText(stale, "stale");
+        Output(Start("chattr", "+i " + stale));
+        var generate = Start("timeout", "60 xvfb-run -a sh -c 'mono Example.exe card 7705042179 \"$CONNECTOR\" & "
+            + "until xdotool search --name . getwindowname %@ 2>/dev/null | grep Регистрационн; do sleep 1; done; kill $!'");
+        generate.EnvironmentVariables["HOME"] = home;
+        generate.EnvironmentVariables["CONNECTOR"] = Names.ConnectorTraceble;
+        var box = Output(generate);
+        Output(Start("chattr", "-i " + stale));
+        Directory.Delete(home, true);
+        Assert.Equal("Ошибка создания Регистрационной карты", box);
     }
 }

@@ -62,7 +62,7 @@ namespace RENBERIO.LannoZo.Client.Connectors.RegCard
                         кемВыдан = кемВыдан,
                     };
                     // If an existing file cannot be deleted, no new package is written and the
-                    // file already on disk is shown as is.
+                    // creation error is shown instead of the file already on disk.
                     bool deleted=true;
                     if (File.Exists(filePath))
                     {
@@ -74,6 +74,8 @@ namespace RENBERIO.LannoZo.Client.Connectors.RegCard
                     }
                     if(deleted)
                         regCard.CreatePackage(filePath);
+                    else
+                        filePath = string.Empty;
                 }
                 catch
                 {
