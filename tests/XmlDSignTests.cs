@@ -15,11 +15,11 @@ public class XmlDSignTests
     private readonly B2XmlDSignCom module = new B2XmlDSignCom();
 
     // Puts the test signer (subject INN 007705042179) and its key into Mono's personal store,
-    // and trusts it, as certmgr does for a user.
+    // and trusts it and a certificate that expired in 2021, as certmgr does for a user.
     static XmlDSignTests()
     {
         var data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
-        foreach (var args in new[] { "-importKey -c -p test My signer.pfx", "-add -c My signer.cer", "-add -c Trust signer.cer" })
+        foreach (var args in new[] { "-importKey -c -p test My signer.pfx", "-add -c My signer.cer", "-add -c Trust signer.cer", "-add -c Trust expired.cer" })
         {
             using (var process = Process.Start(new ProcessStartInfo("certmgr", args) { WorkingDirectory = data, UseShellExecute = false, RedirectStandardOutput = true }))
             {
@@ -90,6 +90,10 @@ public class XmlDSignTests
         Assert.Equal("Неверный ИНН подписанта 7705042179", err);
         Assert.False(module.VerifyCertificate(Document, null, out err));
         Assert.Equal("В XML не найден элемент X509Certificate.", err);
+
+        var expired = Convert.ToBase64String(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "expired.cer")));
+        Assert.False(module.VerifyCertificate("<Отчет><X509Certificate>" + expired + "</X509Certificate></Отчет>", "7705042179", out err));
+        Assert.Contains("истекшим сроком действия", err);
     }
 
     [Fact]

@@ -218,8 +218,8 @@ namespace RENBERIO.B2NetModules.XmlDSign
             string err = string.Empty;
 
             var certChain = new X509Chain();
-            certChain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
-            certChain.ChainPolicy.VerificationFlags = X509VerificationFlags.IgnoreNotTimeValid;
+            certChain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
+            certChain.ChainPolicy.VerificationFlags = X509VerificationFlags.NoFlag;
             var cvbuild = certChain.Build(cert);
 
             if (!cvbuild)
@@ -459,6 +459,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
                 var signPropNode = xmlDocument.CreateElement("SignatureProperty",
                     "http://www.w3.org/2000/09/xmldsig#");
                 signPropNode.SetAttribute("Id", "OISignInfoId");
+                sxml.Signature.Id = "OISignatureId";
                 signPropNode.SetAttribute("Target", "#" + sxml.Signature.Id);
                 signPropsNode.AppendChild(signPropNode);
 

@@ -18,7 +18,7 @@ namespace RENBERIO.LannoZo.Core.Extensions
             s = Regex.Replace(s, @"^-{1,10}[a-zA-Z0-9\s\n]*-{1,10}", "");
             s = Regex.Replace(s, @"-{1,10}[a-zA-Z0-9\s\n]*-{1,10}$", "");
             s = Regex.Replace(s, @"\n|\s|\r|\t", "");
-            return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,3}$", RegexOptions.None) ? s : "";
+            return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,2}$", RegexOptions.None) ? s : "";
         }
     }
 }

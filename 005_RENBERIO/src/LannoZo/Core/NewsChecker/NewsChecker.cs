@@ -32,7 +32,7 @@ namespace RENBERIO.LannoZo.Core.NewsChecker
                 using (var client = new WebClient())
                 {
                     client.Proxy = proxy;
-                    byte[] data = client.DownloadData(url);
+                    byte[] data = await client.DownloadDataTaskAsync(url);
                     strXml = System.Text.Encoding.UTF8.GetString(data);
                 }
 

@@ -38,11 +38,11 @@ namespace RENBERIO.LannoZo.Core.UpdateChecker
                 if (request.Proxy != null)
                     request.Proxy.Credentials = CredentialCache.DefaultCredentials;
 
-                var response = request.GetResponse();
+                using var response = request.GetResponse();
                 var dataStream = response.GetResponseStream();
                 if (dataStream != null)
                 {
-                    var reader = new StreamReader(dataStream);
+                    using var reader = new StreamReader(dataStream);
                     var line = reader.ReadLine(); //Первая строчка файла
                     if (!string.IsNullOrEmpty(line))
                     {
