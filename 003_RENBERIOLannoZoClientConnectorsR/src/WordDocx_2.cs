@@ -29,10 +29,9 @@ namespace RENBERIO.LannoZo.Client.Connectors.RegCard
             document.PackageProperties.Description = "";
             document.PackageProperties.Revision = "17";
             // Today.Date carries no time of day, so Created and Modified always read midnight of
-            // the generation day. The cast is needed because these properties are nullable
-            // DateTime.
-            document.PackageProperties.Created = ((global::System.Nullable<global::System.DateTime>)global::System.DateTime.Today.Date);
-            document.PackageProperties.Modified = ((global::System.Nullable<global::System.DateTime>)global::System.DateTime.Today.Date);
+            // the generation day.
+            document.PackageProperties.Created = DateTime.Today.Date;
+            document.PackageProperties.Modified = DateTime.Today.Date;
             document.PackageProperties.LastModifiedBy = "Пример-Софт";
         }
 
