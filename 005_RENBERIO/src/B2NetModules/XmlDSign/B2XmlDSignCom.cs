@@ -31,8 +31,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
             }
             var xd = CreateXmlDocument(xmlDocument);
             var signed = DoSignXmlDocument(xd, certificate);
-            var result = signed.InnerXml;
-            return result;
+            return signed.InnerXml;
         }
 
 
@@ -45,8 +44,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
             }
             var xd = CreateXmlDocument(xmlDocument);
             var signed = DoSignXmlDocument(xd, certificate, withExtra:false);
-            var result = signed.InnerXml;
-            return result;
+            return signed.InnerXml;
         }
 
 
@@ -61,8 +59,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
                 throw new Exception(SigNodeNotFoundMsg);
             }
             gostSignedXml.LoadXml((XmlElement)nodeList[0]);
-            var result = gostSignedXml.CheckSignature();
-            return result;
+            return gostSignedXml.CheckSignature();
         }
 
 
@@ -99,8 +96,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
                 throw new Exception(string.Format("Ошибка при чтении файла ({0}):\n", path)+ex.Message);
             }
             var xds = new B2XmlDSignCom();
-            var result = xds.VerifyXmlDSign(xmlDocument);
-            return result;
+            return xds.VerifyXmlDSign(xmlDocument);
         }
 
 
@@ -117,8 +113,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
                 throw new Exception(string.Format("Ошибка при чтении файла ({0}):\n", path) + ex.Message);
             }
             var xds = new B2XmlDSignCom();
-            var result = xds.VerifyXmlDSignEx(xmlDocument, out signShortInfo, out signLongInfo);
-            return result;
+            return xds.VerifyXmlDSignEx(xmlDocument, out signShortInfo, out signLongInfo);
         }
 
 
@@ -220,9 +215,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
             var certChain = new X509Chain();
             certChain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
             certChain.ChainPolicy.VerificationFlags = X509VerificationFlags.NoFlag;
-            var cvbuild = certChain.Build(cert);
-
-            if (!cvbuild)
+            if (!certChain.Build(cert))
             {
                 foreach (var flag in certChain.ChainStatus.Select(s => s.Status))
                 {
@@ -314,8 +307,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
         {
             try
             {
-                var xDoc = ToXDocument(xmlDoc);
-                return ExtractCertificate(xDoc);
+                return ExtractCertificate(ToXDocument(xmlDoc));
             }
             catch
             {
@@ -333,9 +325,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
                 {
                     return null;
                 }
-                var certBase64 = certNode.Value;
-                var certBytes = Convert.FromBase64String(certBase64);
-                return new X509Certificate2(certBytes);
+                return new X509Certificate2(Convert.FromBase64String(certNode.Value));
             }
             catch
             {
@@ -410,11 +400,11 @@ namespace RENBERIO.B2NetModules.XmlDSign
             var xstore = new X509Store(StoreName.My);
             xstore.Open(OpenFlags.ReadOnly);
             X509Certificate2 cert = null;
-            var xcc = xstore.Certificates.Find(X509FindType.FindBySerialNumber,
+            var found = xstore.Certificates.Find(X509FindType.FindBySerialNumber,
                 ClearHexString(certSerial), false);// выбор по серийному номеру сертификата из профиля пользователя
-            if (xcc.Count > 0)
+            if (found.Count > 0)
             {
-                cert = xcc[0];
+                cert = found[0];
             }
             xstore.Close();
             return cert;
@@ -478,10 +468,8 @@ namespace RENBERIO.B2NetModules.XmlDSign
                 Uri = string.Empty,
                 DigestMethod = GetDigestMethod(certificate)
             };
-            var xmlDsigEnvelopedSignatureTransform = new XmlDsigEnvelopedSignatureTransform();
-            xmlDsigReference.AddTransform(xmlDsigEnvelopedSignatureTransform);
-            var xmlDsigExcC14NTransform = new XmlDsigExcC14NTransform();
-            xmlDsigReference.AddTransform(xmlDsigExcC14NTransform);
+            xmlDsigReference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+            xmlDsigReference.AddTransform(new XmlDsigExcC14NTransform());
             signedXml.AddReference(xmlDsigReference);
 
             signedXml.SignedInfo.CanonicalizationMethod = SignedXml.XmlDsigExcC14NTransformUrl;
@@ -498,8 +486,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
         {
             using (var publicKey = (GostCryptography.Base.GostAsymmetricAlgorithm)certificate.GetPublicKeyAlgorithm())
             {
-                var signatureMethod = publicKey.SignatureAlgorithm;
-                return signatureMethod;
+                return publicKey.SignatureAlgorithm;
             }
         }
 
@@ -516,7 +503,7 @@ namespace RENBERIO.B2NetModules.XmlDSign
         }
 
 
-        string GetSignLongInfo(XmlDocument xmlDoc, bool vs)
+        string GetSignLongInfo(XmlDocument xmlDoc, bool verifySign)
         {
             try
             {
@@ -526,9 +513,8 @@ namespace RENBERIO.B2NetModules.XmlDSign
                     return string.Empty;
                 }
                 var result = new StringBuilder("Информация об электронной подписи\n\n");
-                result.AppendFormat("Статус проверки: {0}\n", vs ? @"Действителен" : @"Недействителен");
-                var last = nodeList[0];
-                var signature = XElement.Parse(last.OuterXml);
+                result.AppendFormat("Статус проверки: {0}\n", verifySign ? @"Действителен" : @"Недействителен");
+                var signature = XElement.Parse(nodeList[0].OuterXml);
                 var cert = ExtractCertificate(xmlDoc);
                 if (cert != null)
                 {

@@ -61,9 +61,9 @@ namespace RENBERIO.B2NetModules.XmlDSign.Helper
 
         public static SignedXml GetSignedXml(this GostSignedXml gsXml)
         {
-            FieldInfo signedXml = typeof(GostSignedXml)
+            FieldInfo signedXmlField = typeof(GostSignedXml)
             .GetField("_signedXml", BindingFlags.Instance | BindingFlags.NonPublic);
-            return (SignedXml)signedXml.GetValue(gsXml);
+            return (SignedXml)signedXmlField.GetValue(gsXml);
         }
     }
 }

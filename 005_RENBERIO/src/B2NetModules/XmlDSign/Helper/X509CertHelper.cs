@@ -21,8 +21,7 @@ namespace RENBERIO.B2NetModules.XmlDSign.Helper
                         string[] subProp = strProp.Split('=');
                         if (subProp.Length > 0)
                         {
-                            string retProp = subProp[1];
-                            prop = retProp;
+                            prop = subProp[1];
                         }
                     }
                 }
