@@ -43,7 +43,6 @@ namespace RENBERIO.LannoZo.Core
             // Groups of three with a space and a point for decimals: 1234567.5 formats as "1 234
             // 567.5", and dates as 05.03.2024.
             cultureInfo.NumberFormat.NumberGroupSizes = new int[1] {3};
-            cultureInfo.NumberFormat.NumberGroupSizes = new int[1] {3};
             return cultureInfo;
         }
 

@@ -38,14 +38,14 @@ namespace RENBERIO.LannoZo.Core.NewsChecker
 
                 var readerSettings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
                 var xmlNews = XDocument.Load(XmlReader.Create(new StringReader(strXml), readerSettings));
-                foreach (var column in xmlNews.Descendants().Where(w => w.Name.LocalName == "NewsItem"))
+                foreach (var newsItem in xmlNews.Descendants().Where(w => w.Name.LocalName == "NewsItem"))
                 {
                     result.News.Add(new NewsCheckerItem()
                     {
-                        Id = Convert.ToInt32(column.Attribute("id").Value),
-                        TextNews = column.Attribute("title").Value,
-                        UrlNews = column.Attribute("url").Value,
-                        DateNews = Convert.ToDateTime(column.Attribute("date").Value, B2Culture.ClientCulture)
+                        Id = Convert.ToInt32(newsItem.Attribute("id").Value),
+                        TextNews = newsItem.Attribute("title").Value,
+                        UrlNews = newsItem.Attribute("url").Value,
+                        DateNews = Convert.ToDateTime(newsItem.Attribute("date").Value, B2Culture.ClientCulture)
                     });
                 }
             }

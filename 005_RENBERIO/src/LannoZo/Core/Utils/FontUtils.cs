@@ -7,18 +7,18 @@ namespace RENBERIO.LannoZo.Core.Utils
     {
         public static FontStyle[] GetListStyles(string styles)
         {
-            char[] ap_charStyle;
+            char[] styleChars;
 
             if (string.IsNullOrWhiteSpace(styles))
                 return new[] { FontStyle.Regular };
 
-            ap_charStyle = styles.ToUpper().ToCharArray();
-            if (ap_charStyle.Length == 0)
+            styleChars = styles.ToUpper().ToCharArray();
+            if (styleChars.Length == 0)
                 return new[] { FontStyle.Regular };
 
-            var fontStyles = new FontStyle[ap_charStyle.Length];
+            var fontStyles = new FontStyle[styleChars.Length];
             var pos = 0;
-            foreach (var ch in ap_charStyle)
+            foreach (var ch in styleChars)
             {
                 fontStyles[pos] = ch == 'B' ? FontStyle.Bold :
                     ch == 'I' ? FontStyle.Italic :

@@ -13,10 +13,9 @@ namespace RENBERIO.LannoZo.Core.Utils
 
         public static string TrimTo1000(string msg)
         {
-            var parsMsg = msg;
-            if (!string.IsNullOrWhiteSpace(parsMsg) && parsMsg.Length > 1000)
-                parsMsg = parsMsg.Substring(0, 1000);
-            return parsMsg;
+            if (!string.IsNullOrWhiteSpace(msg) && msg.Length > 1000)
+                msg = msg.Substring(0, 1000);
+            return msg;
         }
 
         public static string DoubleQuote(string line)
