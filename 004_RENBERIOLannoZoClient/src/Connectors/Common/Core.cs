@@ -46,8 +46,7 @@ namespace RENBERIO.LannoZo.Client.Connectors.Common
     public static DateTime? strParceDate(string strDate) {
       // Only the exact dd.MM.yyyy pattern is accepted, e.g. "31.12.2026"; anything else throws
       // FormatException rather than returning null.
-      DateTime dt = DateTime.ParseExact(strDate, "dd.MM.yyyy", B2Culture.ClientCulture, DateTimeStyles.None);
-      return dt;
+      return DateTime.ParseExact(strDate, "dd.MM.yyyy", B2Culture.ClientCulture, DateTimeStyles.None);
     }
 
     /// <summary>
@@ -73,13 +72,12 @@ namespace RENBERIO.LannoZo.Client.Connectors.Common
     /// </summary>
     protected static InnKpp ic(string inn, string kpp, string name, string lastDate, string contractNo = "",
       string contractDate = "", string tariff = "", string saleman = "") {
-      var i = new InnKpp {
+      return new InnKpp {
         INN = inn, KPP = kpp, Name = name,
         lastDate = !string.IsNullOrEmpty(lastDate) ? strParceDate(lastDate) : null,
         ContractNo = contractNo, ContractDate = !string.IsNullOrEmpty(contractDate) ? strParceDate(contractDate) : null,
         Tariff = tariff, Saleman = saleman
       };
-      return i;
     }
 
     private static IEnumerable<InnKpp> innsMassImport() {

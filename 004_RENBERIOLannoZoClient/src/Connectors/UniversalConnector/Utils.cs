@@ -39,10 +39,10 @@ namespace RENBERIO.LannoZo.Client.Connectors.UniversalConnector
     }
 
     public static InnKpp byInnAndConnectorName(string inn, string connecorName) {
-      var ec = connNameINN().First(kv => kv.Key == connecorName).Value;
+      var entries = connNameINN().First(kv => kv.Key == connecorName).Value;
       // Picks the entry with the latest expiry; null dates sort lowest, so a dated entry outranks
       // one with no expiry. First throws if the INN or connector name is absent.
-      return ec.Where(i => i.INN == inn).OrderByDescending(o => o.lastDate).First();
+      return entries.Where(i => i.INN == inn).OrderByDescending(o => o.lastDate).First();
     }
     #endregion functions
   }
